@@ -173,6 +173,7 @@ public class Panel_NewBall : UIPanel
                 ClosePanel();
                 Timing.RunCoroutine(OnRestartGame());
             }
+            GlobalValue.m_IsClickCompeteGetBall = 0;
             return;
         }
         if (isFree)
@@ -269,8 +270,7 @@ public class Panel_NewBall : UIPanel
             rotation.y = rotation.y - 360;
         }
         rotation.z = 0;
-        // z is always zero here, so the light background never actually rotates.
-        lightBG.localEulerAngles = new Vector3(0, 0, rotation.z);
+        lightBG.localEulerAngles = new Vector3(0, 0, rotation.y);
         ball.transform.localEulerAngles = rotation;
     }
 }

@@ -134,8 +134,7 @@ public class Panel_Signin : UIPanel
 
         if (day == 6)
         {
-            // The day-7 skin is read from entry 0 of the reward list, not entry 6.
-            int skin = ValueManager.Instance.signinRewardList[0].skin;
+            int skin = ValueManager.Instance.signinRewardList[day].skin;
             if (!GlobalValue.isBallUnlocked(skin))
             {
                 Debug.Log("获得皮肤");

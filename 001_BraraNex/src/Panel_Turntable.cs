@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// Prize wheel panel: one free spin per hour, timed from the stored "Signin Date", or extra spins
+/// Prize wheel panel: one free spin per hour, timed from the stored "Turntable Date", or extra spins
 /// after a finished video ad.
 /// </summary>
 public class Panel_Turntable : UIPanel
@@ -59,7 +59,7 @@ public class Panel_Turntable : UIPanel
     {
         // The year-2000 default marks that no spin has ever been saved; OnInitData compares
         // against the same value.
-        this.m_LastDate = Convert.ToDateTime(PlayerPrefs.GetString("Signin Date", new DateTime(2000, 1, 1).ToString()));
+        this.m_LastDate = Convert.ToDateTime(PlayerPrefs.GetString("Turntable Date", new DateTime(2000, 1, 1).ToString()));
 
         Debug.Log(m_LastDate);
         OnInitData();
@@ -122,7 +122,7 @@ public class Panel_Turntable : UIPanel
                 // Built from its parts so the saved time has whole seconds only, matching what
                 // ToString keeps.
                 this.m_LastDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second);
-                PlayerPrefs.SetString("Signin Date", m_LastDate.ToString());
+                PlayerPrefs.SetString("Turntable Date", m_LastDate.ToString());
                 PlayerPrefs.Save();
                 m_TimeText.gameObject.SetActive(true);
                 m_TurntableBtn.gameObject.SetActive(false);

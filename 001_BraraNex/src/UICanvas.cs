@@ -113,14 +113,15 @@ public class UICanvas : UIComponent
         RectTransform uiLayer = InitUILayer(canvasGO);
         canvasGO.AddComponent<UnityEngine.UI.GraphicRaycaster>();
 
-        // Components are added before this one so its Awake, which runs on AddComponent, finds the
-        // canvas and scaler; uiLayer is only set afterwards, so Awake reads it while it is still
-        // unassigned.
+        // The canvas is inactive while this component is added, so its Awake runs on SetActive,
+        // after every field below is set.
+        canvasGO.SetActive(false);
         var uiCanvas = canvasGO.AddComponent<UICanvas>();
         uiCanvas.uiCamera = camera;
         uiCanvas.canvas = canvas;
         uiCanvas.canvasScaler = canvasScaler;
         uiCanvas.uiLayer = uiLayer;
+        canvasGO.SetActive(true);
 
         // Reuses any object named EventSystem so a second event system is not created alongside
         // it.
@@ -142,9 +143,8 @@ public class UICanvas : UIComponent
         canvasScaler.referenceResolution = new Vector2(720, 1280);
         canvasScaler.screenMatchMode = CanvasScaler.ScreenMatchMode.MatchWidthOrHeight;
         canvasScaler.matchWidthOrHeight = 0f;
-        // Reads Instance, so CreateUI needs an existing UICanvas instance or this line throws; the
-        // new instance is only assigned at the end of CreateUI.
-        canvasScaler.referencePixelsPerUnit = UICanvas.Instance.pixPerUnity;
+        // Keeps an earlier canvas's value; the first canvas keeps the scaler's default.
+        canvasScaler.referencePixelsPerUnit = UICanvas.Instance != null ? UICanvas.Instance.pixPerUnity : canvasScaler.referencePixelsPerUnit;
         return canvasScaler;
     }
 

@@ -100,8 +100,23 @@ public class UIPanelSign : UIPanel {
 		PlayerPrefs.SetString("date", DateTime.Now.ToString());
 		m_SavedTimeDate = System.DateTime.Now;
 		unlockGet = false;
-		PlayerPrefs.SetInt("getReward", getIndex);
 		var shop = shopList[getIndex];
+		// Coins come through the reward panel, as the sign-in calendar grants them; a skin reward's num is the ball id.
+		if (shop.type == ShopDetail.ShopDetailTyp.gold)
+		{
+			ValueManager.Instance.watchAdAddGoldNum = shop.num;
+			GlobalValue.m_IsClickCompeteCircle = 1;
+			UIPanelManager.Show<Panel_DiamondReward>("Panel_DiamondReward");
+		}
+		else
+		{
+			GlobalValue.UnlockBall(shop.num);
+		}
+		PlayerPrefs.SetInt("getReward", ++getIndex);
+		for (int i = 0; i < shopList.Length; i++)
+		{
+			UpdateShopItem(i);
+		}
 	}
 
 	private void CountTime()

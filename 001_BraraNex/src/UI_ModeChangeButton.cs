@@ -19,10 +19,10 @@ public class UI_ModeChangeButton : MonoBehaviour
 
     void OnEnable()
     {
-        // The listener is added on every enable, so it gains a further copy each time the object
-        // is enabled again.
+        // The listener is taken off before it is added, so enabling again never adds a copy.
         gameIsEndlessMode = GlobalValue.isEndlessMode;
         UpdateShow();
+        GetComponent<UIButton>().onClick.RemoveListener(OnButtonClick);
         GetComponent<UIButton>().onClick.AddListener(OnButtonClick);
     }
 

@@ -1,0 +1,6 @@
+/// <summary>
+/// UIDemo's panel: a plain UIPanel.
+/// </summary>
+public class TestPanel : UIPanel
+{
+}
