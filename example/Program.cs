@@ -28,8 +28,10 @@ namespace Example
             while (!Player.quit && (line = Console.ReadLine()) != null)
             {
                 if (line.Trim() == "quit") break;
-                Console.WriteLine(Execute(line));
+                string shown = Execute(line);
+                if (shown.Length > 0) Console.WriteLine(shown);
             }
+            if (Player.quit) Console.WriteLine("the game has quit");
             return 0;
         }
 

@@ -1,7 +1,9 @@
 // Stand-in for the Unity player loop: the driver that the example and the tests use to run frames and deliver input.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
@@ -22,6 +24,35 @@ namespace UnityEngine
         internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         internal static readonly Dictionary<string, Object> s_Resources = new Dictionary<string, Object>();
         internal static string s_GuiClick;
+        static readonly List<(FieldInfo field, object value)> s_Statics = new List<(FieldInfo, object)>();
+
+        static Player()
+        {
+            AppDomain.CurrentDomain.AssemblyLoad += (_, e) => Snapshot(e.LoadedAssembly);
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) Snapshot(a);
+        }
+
+        // The scripts' static fields as they are when their assembly loads, before any of its code runs.
+        static void Snapshot(Assembly assembly)
+        {
+            string engine = typeof(Player).Assembly.GetName().Name;
+            if (assembly.IsDynamic || !assembly.GetReferencedAssemblies().Any(r => r.Name == engine)) return;
+            foreach (Type type in assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral) s_Statics.Add((f, f.GetValue(null)));
+        }
+
+        // Entering play mode reloads the scripts: their statics start over, collections empty.
+        static void ReloadScripts()
+        {
+            foreach (var (field, value) in s_Statics)
+            {
+                object now = field.GetValue(null);
+                if (now is IDictionary map) map.Clear();
+                else if (now is IList list && !(now is Array)) list.Clear();
+                else if (!field.IsInitOnly) field.SetValue(null, value);
+            }
+        }
 
         public static void Reset()
         {
@@ -40,6 +71,7 @@ namespace UnityEngine
             Physics.gravity = new Vector3(0, -9.81f, 0);
             Application.ResetEvents();
             AndroidDevice.Reset();
+            ReloadScripts();
             onReset?.Invoke();
         }
 
