@@ -124,6 +124,7 @@ public class Panel_Turntable : UIPanel
                 this.m_LastDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second);
                 PlayerPrefs.SetString("Turntable Date", m_LastDate.ToString());
                 PlayerPrefs.Save();
+                time = m_OneHour;
                 m_TimeText.gameObject.SetActive(true);
                 m_TurntableBtn.gameObject.SetActive(false);
                 m_ADBtn.gameObject.SetActive(true);

@@ -138,7 +138,8 @@ public class UIPanelSign : UIPanel {
 		}
 		if (!unlockGet)
 		{
-			// Example: 3725 seconds gives 1 hour, 2 minutes, 5 seconds, shown as 01:02:05.
+			// The time left of the day. Example: 3725 seconds gives 1 hour, 2 minutes, 5 seconds, shown as 01:02:05.
+			sec = 86400 - sec;
 			int hour = Mathf.FloorToInt((float)(sec / 3600f));
 			sec -= hour * 3600;
 			int min = Mathf.FloorToInt((float)(sec / 60f));
