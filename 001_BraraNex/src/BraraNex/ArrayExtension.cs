@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace BraraNex
 {
     /// <summary>
@@ -6,21 +8,13 @@ namespace BraraNex
     public static class ArrayExtension
     {
         /// <summary>
-        /// A copy one longer with value at index; [1,2,3].Insert(9, 2) gives [1,2,9,3]. A null
-        /// array counts as empty.
+        /// A copy one longer with value at index; [1,2,3].Insert(9, 2) gives [1,2,9,3].
         /// </summary>
         public static T[] Insert<T>(this T[] array, T value, int index)
         {
-            int length = array == null ? 0 : array.Length;
-            if (index < 0 || index > length)
-                throw new System.ArgumentOutOfRangeException(nameof(index));
-            T[] result = new T[length + 1];
-            if (index > 0)
-                System.Array.Copy(array, 0, result, 0, index);
-            result[index] = value;
-            if (index < length)
-                System.Array.Copy(array, index, result, index + 1, length - index);
-            return result;
+            List<T> list = new List<T>(array);
+            list.Insert(index, value);
+            return list.ToArray();
         }
 
         /// <summary>
