@@ -57,7 +57,9 @@ namespace Example
                     break;
                 case "open":
                     // What the game loop (not in this code) opens: Panel_Revive, Panel_NewBall, Panel_Complete...
-                    if (UIPanelManager.Show<UIPanel>(arg) == null) return "no panel " + arg;
+                    // The new-ball panel goes through MenuManager, which refreshes the balls it offers.
+                    if (arg == "Panel_NewBall") MenuManager.Instance.NewBall();
+                    else if (UIPanelManager.Show<UIPanel>(arg) == null) return "no panel " + arg;
                     break;
                 case "gui":
                     Player.ClickGUI(arg);

@@ -12,13 +12,6 @@ namespace Tests
             foreach (int id in new[] { 3, 4, 5, 6 }) GlobalValue.UnlockBall(id);
         }
 
-        // As the game loop does: read remainSkins (the cache the panel picks from), then open.
-        static void OpenNewBall()
-        {
-            _ = Panel_NewBall.remainSkins;
-            Do("open Panel_NewBall");
-        }
-
         static int FlyingCoins() => GameObject.Find("uiLayer").GetComponentsInChildren<UIJumpGold>().Length;
 
         [Fact]
@@ -99,7 +92,7 @@ namespace Tests
             Assert.Contains("GET A NEW BALL", Tips());
 
             GlobalValue.level = 5;
-            OpenNewBall();
+            Do("open Panel_NewBall");
             Assert.False(Shown("Panel_NewBall/OkLayer"));
             Assert.True(Shown("Panel_NewBall/AdLayer"));
         }
@@ -108,7 +101,7 @@ namespace Tests
         public void NewBall_IsFreeOnTheFirstLevel_ThenTheResultShows()
         {
             LoadGame();
-            OpenNewBall();
+            Do("open Panel_NewBall");
             Assert.True(Shown("Panel_NewBall/FreeLayer"));
             Assert.Equal("Ball1", Get<MeshRenderer>("Panel_NewBall/Ball").material.name);
             float z = Get<RectTransform>("Panel_NewBall/Light").localEulerAngles.z;
@@ -131,7 +124,7 @@ namespace Tests
             GlobalValue.level = 3;
             GlobalValue.StoreDiamond = 1000;
             LoadGame();
-            OpenNewBall();
+            Do("open Panel_NewBall");
             Assert.True(Shown("Panel_NewBall/GoldLayer"));
             Assert.False(Shown("Panel_NewBall/Close"));
             Do("wait 2.1");
@@ -151,7 +144,7 @@ namespace Tests
             GlobalValue.level = 3;
             GlobalValue.StoreDiamond = 100;
             LoadGame();
-            OpenNewBall();
+            Do("open Panel_NewBall");
             Assert.True(Shown("Panel_NewBall/AdLayer"));
             Assert.False(Shown("Panel_NewBall/GoldLayer"));
             int id = int.Parse(Get<Text>("Panel_NewBall/Gold").text) / 100 + 1;
