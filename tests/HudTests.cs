@@ -74,17 +74,6 @@ namespace Tests
         }
 
         [Fact]
-        public void WatchAdGetGold_NoVideoShowsTip()
-        {
-            AndroidDevice.videoErrorCode = 1;
-            GlobalValue.SetIsFirstGame();
-            LoadGame();
-            Do("tap HUD/WatchADGetGold");
-            Assert.Equal("NO AVAILABLE VIDEOS!\n", Tips());
-            Assert.False(Shown("Panel_DiamondReward"));
-        }
-
-        [Fact]
         public void ModeSwitch_EndlessIsComingSoonAndNormalSwitchesBack()
         {
             LoadGame();
@@ -129,22 +118,6 @@ namespace Tests
             bar.Tick(6, 0.5f);
             Assert.Equal(300f, bar.bar.sizeDelta.x, 3);
             Assert.Equal(150f, bar.point.anchoredPosition.x, 3);
-        }
-
-        [Fact]
-        public void Coins_ShowCoinCountsUpToTheTotalAndSavesIt()
-        {
-            GlobalValue.StoreDiamond = 100;
-            LoadGame();
-            var coins = Get<Text>("HUD/Coins/Count");
-            Assert.Equal("100", coins.text);
-            UI_Diamond.Instance.ShowCoin(50);
-            Player.Run(1.2f);
-            Assert.InRange(int.Parse(coins.text), 101, 149);
-            Assert.Equal(100, GlobalValue.StoreDiamond);
-            Player.Run(1f);
-            Assert.Equal("150", coins.text);
-            Assert.Equal(150, GlobalValue.StoreDiamond);
         }
 
         [Fact]

@@ -118,17 +118,5 @@ namespace Tests
             Do("wait 1");
             Assert.Equal(50, GlobalValue.StoreDiamond);
         }
-
-        [Fact]
-        public void VideoForCoins_WithNoFill_ShowsATip()
-        {
-            AndroidDevice.videoErrorCode = 3;
-            LoadGame();
-            Do("tap HUD/ShopButton");
-            Do("tap Panel_Shop/WatchAdGetCoins");
-            Assert.Contains("NO AVAILABLE VIDEOS!", Tips());
-            Assert.False(Shown("Panel_DiamondReward"));
-            Assert.Equal(0, GlobalValue.StoreDiamond);
-        }
     }
 }

@@ -99,16 +99,6 @@ namespace Tests
             Assert.Equal(50, GlobalValue.StoreDiamond);
             Assert.Equal(1, PlayerPrefs.GetInt("getReward"));
             Assert.Equal(new[] { "Got", "Current" }, new[] { Sprite("Reward1"), Sprite("Reward2") });
-            Assert.True(Shown("Panel_Sign/CountTime"));
-        }
-
-        [Fact]
-        public void DailyReward_CountsDownTheDayAfterAClaim()
-        {
-            LoadGame();
-            Do("tap HUD/SignButton");
-            Do("tap Panel_Sign/GetReward");
-            Do("tap Panel_DiamondReward/Collect");
             Assert.StartsWith("23:59:", Get<Text>("Panel_Sign/CountTime").text);
         }
 

@@ -10,17 +10,6 @@ public static class GlobalValue
     public static int m_IsClickCompeteCircle;
     public static int m_IsClickCompeteGetBall;
 
-    static GlobalValue()
-    {
-        // Plain statics go back to their defaults when the player restarts.
-        Player.onReset += () =>
-        {
-            isEndlessMode = false;
-            m_IsClickCompeteCircle = 0;
-            m_IsClickCompeteGetBall = 0;
-        };
-    }
-
     public static int StoreDiamond
     {
         get { return PlayerPrefs.GetInt("StoreDiamond", 0); }

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using UnityEngine;
 
 namespace Shell
 {
@@ -22,17 +21,6 @@ namespace Shell
         // Error code and message the stand-ins report for no fill.
         internal const int NoFillCode = 1001;
         internal const string NoFillMessage = "no fill";
-
-        static ServiceLog()
-        {
-            Player.onReset += Reset;
-        }
-
-        static void Reset()
-        {
-            calls.Clear();
-            interstitialFill = bannerFill = exitFill = dlVideoFill = exitAnswer = true;
-        }
 
         internal static void Add(string call, params object[] args)
         {
