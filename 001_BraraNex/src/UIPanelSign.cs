@@ -101,7 +101,8 @@ public class UIPanelSign : UIPanel {
 		m_SavedTimeDate = System.DateTime.Now;
 		unlockGet = false;
 		var shop = shopList[getIndex];
-		// Coins come through the reward panel, as the sign-in calendar grants them; a skin reward's num is the ball id.
+		// Coins come through the reward panel, as the sign-in calendar grants them; a skin
+		// reward's num is the ball id.
 		if (shop.type == ShopDetail.ShopDetailTyp.gold)
 		{
 			ValueManager.Instance.watchAdAddGoldNum = shop.num;
@@ -138,7 +139,8 @@ public class UIPanelSign : UIPanel {
 		}
 		if (!unlockGet)
 		{
-			// The time left of the day. Example: 3725 seconds gives 1 hour, 2 minutes, 5 seconds, shown as 01:02:05.
+			// The time left of the day. Example: 3725 seconds gives 1 hour, 2 minutes, 5 seconds,
+			// shown as 01:02:05.
 			sec = 86400 - sec;
 			int hour = Mathf.FloorToInt((float)(sec / 3600f));
 			sec -= hour * 3600;
