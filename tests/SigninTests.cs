@@ -100,6 +100,12 @@ namespace Tests
             Assert.Equal(1, PlayerPrefs.GetInt("getReward"));
             Assert.Equal(new[] { "Got", "Current" }, new[] { Sprite("Reward1"), Sprite("Reward2") });
             Assert.StartsWith("23:59:", Get<Text>("Panel_Sign/CountTime").text);
+
+            // During the day's wait another tap pays nothing.
+            Do("tap Panel_Sign/GetReward");
+            Assert.False(Shown("Panel_DiamondReward"));
+            Assert.Equal(50, GlobalValue.StoreDiamond);
+            Assert.Equal(1, PlayerPrefs.GetInt("getReward"));
         }
 
         [Fact]
@@ -115,6 +121,15 @@ namespace Tests
             Assert.False(Shown("Panel_DiamondReward"));
             Assert.Equal(4, PlayerPrefs.GetInt("getReward"));
             Assert.Equal("Got", Sprite("Reward4"));
+
+            // A day later, with every reward taken, a tap pays nothing and does not throw.
+            PlayerPrefs.SetString("date", DateTime.Now.AddHours(-25).ToString());
+            Do("tap Panel_Sign/Close");
+            Do("tap HUD/SignButton");
+            Do("tap Panel_Sign/GetReward");
+            Assert.Empty(Player.log);
+            Assert.False(Shown("Panel_DiamondReward"));
+            Assert.Equal(4, PlayerPrefs.GetInt("getReward"));
         }
     }
 }

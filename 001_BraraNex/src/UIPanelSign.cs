@@ -97,6 +97,10 @@ public class UIPanelSign : UIPanel {
 
 	private void OnGetRewardBtn()
 	{
+		// Pays once a day, and nothing once every reward is taken.
+		if (!unlockGet || getIndex >= shopList.Length) {
+			return;
+		}
 		PlayerPrefs.SetString("date", DateTime.Now.ToString());
 		m_SavedTimeDate = System.DateTime.Now;
 		unlockGet = false;
