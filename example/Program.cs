@@ -12,13 +12,17 @@ namespace Example
     /// </summary>
     public static class Program
     {
-        const string Help = "commands: tap <path> | key <KeyCode> | gui <label> | open <panel> | wait <seconds> | show <path> | quit\n" +
+        public const string PrefsFile = "playerprefs.json";
+        const string Help = "commands: tap <path> | drag <path> <dx> <dy> | key <KeyCode> | gui <label> | open <panel> | wait <seconds> | show <path> | quit\n" +
             "a path is an object's name and its children's, e.g. Panel_Shop/Scroll/Content/UI_ShopCell(Clone)#2/Buy (#n: the nth of that name)";
 
         public static int Main(string[] args)
         {
             string scene = args.Length > 0 ? args[0] : "game";
             Player.Reset();
+            // A returning player's saved values, and new random draws at each start, as the Unity player has them.
+            Player.KeepPrefsIn(PrefsFile);
+            UnityEngine.Random.InitState(Environment.TickCount);
             if (scene == "demo") Scenes.BuildDemo();
             else if (scene == "game") Scenes.BuildGame();
             else { Console.WriteLine("scenes: game | demo"); return 1; }
@@ -32,6 +36,7 @@ namespace Example
                 if (shown.Length > 0) Console.WriteLine(shown);
             }
             if (Player.quit) Console.WriteLine("the game has quit");
+            PlayerPrefs.Save();
             return 0;
         }
 
@@ -52,6 +57,15 @@ namespace Example
                     if (target == null) return "no active object at " + arg;
                     Player.Tap(target);
                     break;
+                case "drag":
+                    string[] words = arg.Split(' ');
+                    GameObject dragged = Find(words[0]);
+                    if (dragged == null) return "no active object at " + words[0];
+                    // Canvas units to screen pixels.
+                    float scale = dragged.GetComponentInParent<Canvas>().rootCanvas.scaleFactor;
+                    Player.DragBy(dragged, new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)) * scale);
+                    Player.Run(1f);
+                    return Place(dragged);
                 case "key":
                     Player.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
                     break;
@@ -82,11 +96,11 @@ namespace Example
         }
 
         /// <summary>
-        /// The texts under an object that are on screen, one "path: text" a line, and the GUI buttons drawn.
+        /// Where the object is, then the texts under it that are on screen, one "path: text" a line, and the GUI buttons drawn.
         /// </summary>
         public static string Show(GameObject root)
         {
-            var sb = new StringBuilder();
+            var sb = new StringBuilder(Place(root) + Environment.NewLine);
             foreach (var text in root.GetComponentsInChildren<Text>())
                 sb.AppendLine(PathOf(text.transform) + ": " + text.text);
             foreach (var text in root.GetComponentsInChildren<TextMeshProUGUI>())
@@ -94,6 +108,16 @@ namespace Example
             foreach (var label in Player.guiLabels)
                 sb.AppendLine("[" + label + "]");
             return sb.ToString().TrimEnd();
+        }
+
+        /// <summary>
+        /// Where an object is: its path, its anchored position and, with an Image, the image's colour.
+        /// </summary>
+        static string Place(GameObject go)
+        {
+            Image image = go.GetComponent<Image>();
+            string position = go.transform is RectTransform rect ? rect.anchoredPosition.ToString() : go.transform.localPosition.ToString();
+            return PathOf(go.transform) + " at " + position + (image != null ? " colour " + image.color : "");
         }
 
         /// <summary>

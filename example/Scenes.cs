@@ -185,8 +185,8 @@ namespace Example
             var panel = Panel<Panel_NewBall>("Panel_NewBall", layer);
             panel.lightBG = Image("Light", panel.transform).rectTransform;
             panel.ball = Ui("Ball", panel.transform).AddComponent<MeshRenderer>();
-            panel.gold = Label("Gold", panel.transform, "");
             panel.goldLayer = Label("GoldLayer", panel.transform, "BUY WITH COINS").gameObject;
+            panel.gold = Label("Gold", panel.goldLayer.transform, "");
             panel.adLayer = Label("AdLayer", panel.transform, "UNLOCK WITH A VIDEO").gameObject;
             panel.freeLayer = Label("FreeLayer", panel.transform, "FREE BALL").gameObject;
             panel.okLayer = Label("OkLayer", panel.transform, "YOU WON A BALL").gameObject;
@@ -287,8 +287,8 @@ namespace Example
             cell.border = Image("Border", cell.transform);
             cell.coinIcon = Image("CoinIcon", cell.transform).gameObject;
             cell.adIcon = Image("AdIcon", cell.transform).gameObject;
-            cell.costText = Label("Cost", cell.transform, "");
-            cell.adText = Label("AdTimes", cell.transform, "");
+            cell.costText = Label("Cost", cell.coinIcon.transform, "");
+            cell.adText = Label("AdTimes", cell.adIcon.transform, "");
             cell.mesh = Ui("Ball", cell.transform).AddComponent<MeshRenderer>();
             cell.button = Button("Choose", cell.transform, null);
             cell.buyButton = Button("Buy", cell.transform, null, "BUY");

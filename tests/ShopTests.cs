@@ -63,13 +63,13 @@ namespace Tests
             LoadGame();
             Do("tap HUD/ShopButton");
             Do("tap " + Cell(7) + "/Ad");
-            Assert.Equal("1/2", Get<Text>(Cell(7) + "/AdTimes").text);
+            Assert.Equal("1/2", Get<Text>(Cell(7) + "/AdIcon/AdTimes").text);
             Assert.False(GlobalValue.isBallUnlocked(7));
 
             Do("wait 3"); // the next video loads 3 s after one ends
             Do("tap " + Cell(7) + "/Ad");
-            Assert.Equal("2/2", Get<Text>(Cell(7) + "/AdTimes").text);
             Assert.True(GlobalValue.isBallUnlocked(7));
+            Assert.False(Shown(Cell(7) + "/AdIcon"));
             Assert.Contains("GET A NEW BALL!", Tips());
             Assert.False(Shown(Cell(7) + "/Ad"));
 
@@ -77,7 +77,7 @@ namespace Tests
             AndroidDevice.videoUnfinished = true;
             Do("tap " + Cell(8) + "/Ad");
             Assert.Contains("VIDEO PLAY FAILURE!", Tips());
-            Assert.Equal("0/3", Get<Text>(Cell(8) + "/AdTimes").text);
+            Assert.Equal("0/3", Get<Text>(Cell(8) + "/AdIcon/AdTimes").text);
         }
 
         [Fact]

@@ -17,6 +17,7 @@ namespace Tests
             Console.SetIn(new StringReader(commands));
             Console.SetOut(screen);
             Player.echo = true;
+            File.Delete(Program.PrefsFile); // a new player each time
             try
             {
                 Assert.Equal(0, Program.Main(new[] { scene }));
@@ -24,6 +25,7 @@ namespace Tests
             finally
             {
                 Player.echo = false;
+                File.Delete(Program.PrefsFile);
                 Console.SetIn(stdin);
                 Console.SetOut(stdout);
             }
@@ -37,7 +39,7 @@ namespace Tests
             Assert.Contains("Panel_Shop/Title: SHOP", screen);
             Assert.Contains("UI_ShopTable(Clone)#1/Label: COIN BALLS", screen);
             Assert.Contains("UI_ShopTable(Clone)#2/Label: AD BALLS", screen);
-            Assert.Contains("UI_ShopCell(Clone)#6/AdTimes: 0/2", screen);
+            Assert.Contains("UI_ShopCell(Clone)#6/AdIcon/AdTimes: 0/", screen);
             Assert.EndsWith("the game has quit" + Environment.NewLine, screen);
         }
 

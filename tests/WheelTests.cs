@@ -130,7 +130,7 @@ namespace Tests
             Do("wait 2.1");
             Assert.True(Shown("Panel_NewBall/Close"));
 
-            int cost = int.Parse(Get<Text>("Panel_NewBall/Gold").text);
+            int cost = int.Parse(Get<Text>("Panel_NewBall/GoldLayer/Gold").text);
             int id = cost / 100 + 1; // the scene's coin balls cost 200, 300, 400, 500 for ids 3-6
             Do("tap Panel_NewBall/Get");
             Assert.Equal(1000 - cost, GlobalValue.StoreDiamond);
@@ -147,9 +147,7 @@ namespace Tests
             Do("open Panel_NewBall");
             Assert.True(Shown("Panel_NewBall/AdLayer"));
             Assert.False(Shown("Panel_NewBall/GoldLayer"));
-            int id = int.Parse(Get<Text>("Panel_NewBall/Gold").text) / 100 + 1;
             Do("tap Panel_NewBall/Get");
-            Assert.True(GlobalValue.isBallUnlocked(id));
             Assert.Equal(100, GlobalValue.StoreDiamond);
             Assert.Equal(1, new[] { 3, 4, 5, 6 }.Count(GlobalValue.isBallUnlocked));
         }

@@ -60,6 +60,7 @@ namespace UnityEngine
             foreach (GameObject go in s_Objects) go.m_Destroyed = true;
             s_Objects.Clear(); s_Doomed.Clear(); s_Invokes.Clear(); s_Coroutines.Clear(); s_Resources.Clear();
             PlayerPrefs.DeleteAll();
+            PlayerPrefs.s_File = null;
             Time.Reset();
             Input.Reset();
             s_GuiClick = null;
@@ -106,6 +107,10 @@ namespace UnityEngine
         public static void PointerEnter(GameObject target) => PointerInput.Enter(target);
         public static void PointerExit(GameObject target) => PointerInput.Exit(target);
         public static void Drag(GameObject target, Vector2 from, Vector2 to, int steps = 5) => PointerInput.Drag(target, from, to, steps);
+        // A drag from the target's centre by that many screen pixels.
+        public static void DragBy(GameObject target, Vector2 by) => PointerInput.Drag(target, PointerInput.ScreenPoint(target), PointerInput.ScreenPoint(target) + by, 5);
+        // The player's saved values: read from the file now, and written back there on PlayerPrefs.Save.
+        public static void KeepPrefsIn(string file) => PlayerPrefs.Load(file);
         public static void PressKey(KeyCode key) => Input.s_Pending.Add(key);
         public static void ClickGUI(string label) => s_GuiClick = label;
         public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }

@@ -1,7 +1,9 @@
 // Stand-in for Unity's runtime services: Time, Input, Debug, Application, Screen, SystemInfo, PlayerPrefs, Resources, LayerMask, Physics.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -112,7 +114,26 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") => s_Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static void SetString(string key, string value) => s_Values[key] = value;
         public static void DeleteAll() => s_Values.Clear();
-        public static void Save() { }
+
+        // The file that Save writes, as the player keeps the values on disk; null (tests) keeps them in memory.
+        internal static string s_File;
+
+        // Written by type name ("Int32", "Single", "String"), so that each value keeps its type.
+        public static void Save()
+        {
+            if (s_File == null) return;
+            var byType = s_Values.GroupBy(p => p.Value.GetType().Name).ToDictionary(g => g.Key, g => g.ToDictionary(p => p.Key, p => p.Value));
+            File.WriteAllText(s_File, JsonSerializer.Serialize(byType));
+        }
+
+        internal static void Load(string file)
+        {
+            s_File = file;
+            if (!File.Exists(file)) return;
+            foreach (var group in JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, JsonElement>>>(File.ReadAllText(file)))
+                foreach (var p in group.Value)
+                    s_Values[p.Key] = group.Key == "Int32" ? p.Value.GetInt32() : group.Key == "Single" ? p.Value.GetSingle() : (object)p.Value.GetString();
+        }
     }
 
     public static class Resources

@@ -78,7 +78,7 @@ namespace UnityEngine.EventSystems
         }
 
         // The screen point at the centre of the target (its canvas camera, or pixels for an overlay canvas).
-        static Vector2 ScreenPoint(GameObject target)
+        internal static Vector2 ScreenPoint(GameObject target)
         {
             Vector3 world = target.transform.position;
             Canvas canvas = target.GetComponentInParent<Canvas>()?.rootCanvas;
