@@ -108,7 +108,11 @@ namespace UnityEngine
         public static void PointerExit(GameObject target) => PointerInput.Exit(target);
         public static void Drag(GameObject target, Vector2 from, Vector2 to, int steps = 5) => PointerInput.Drag(target, from, to, steps);
         // A drag from the target's centre by that many screen pixels.
-        public static void DragBy(GameObject target, Vector2 by) => PointerInput.Drag(target, PointerInput.ScreenPoint(target), PointerInput.ScreenPoint(target) + by, 5);
+        public static void DragBy(GameObject target, Vector2 by)
+        {
+            Vector2 from = PointerInput.ScreenPoint(target);
+            PointerInput.Drag(target, from, from + by, 5);
+        }
         // The player's saved values: read from the file now, and written back there on PlayerPrefs.Save.
         public static void KeepPrefsIn(string file) => PlayerPrefs.Load(file);
         public static void PressKey(KeyCode key) => Input.s_Pending.Add(key);
