@@ -69,10 +69,13 @@ namespace Tests
             Assert.True(stray == null);
             Assert.Contains(Player.log, l => l.StartsWith("[Warning] GameObject Stray"));
             GameObject tip = Pool.Spawn("UI_TIP", Find("HUD").transform);
+            tip.transform.localScale = Vector3.one * 2;
             Pool.Remove(tip);
             Pool.Remove(tip);
             Assert.Equal(1, PoolController.GetLoadedNums("UI_TIP"));
             Assert.Same(tip, Pool.Spawn("UI_TIP"));
+            // Spawning without a parent still restores the recorded scale.
+            Assert.Equal(Vector3.one, tip.transform.localScale);
         }
 
         [Fact]

@@ -21,6 +21,11 @@ namespace Tests
             Do("tap UIDemo/ForbiddenButton");
             Assert.Empty(Player.log);
             Assert.DoesNotContain("Forbidden", Get<Text>("UIDemo/Tip").text);
+            // Nor does one that is not interactable.
+            Get<UIButton>("UIDemo/ScaleButton").interactable = false;
+            Get<Text>("UIDemo/Tip").text = "";
+            Do("tap UIDemo/ScaleButton");
+            Assert.DoesNotContain("点击", Get<Text>("UIDemo/Tip").text);
         }
 
         [Fact]

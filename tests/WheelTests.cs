@@ -167,12 +167,17 @@ namespace Tests
             Assert.Equal(10, FlyingCoins());
             int shown = int.Parse(Get<Text>("HUD/Coins/Count").text);
             Assert.InRange(shown, 31, 149);
-            Assert.Equal(30, GlobalValue.StoreDiamond);
-
-            Player.Run(1f);
-            Assert.Equal(0, FlyingCoins());
-            Assert.Equal("150", Get<Text>("HUD/Coins/Count").text);
             Assert.Equal(150, GlobalValue.StoreDiamond);
+
+            // A second reward collected while the counter still counts keeps both.
+            ValueManager.Instance.watchAdAddGoldNum = 20;
+            UIPanelManager.Show<Panel_DiamondReward>("Panel_DiamondReward");
+            Player.Run(0.3f);
+            Player.Tap(Find("Panel_DiamondReward/Collect"));
+            Player.Run(2f);
+            Assert.Equal(0, FlyingCoins());
+            Assert.Equal("170", Get<Text>("HUD/Coins/Count").text);
+            Assert.Equal(170, GlobalValue.StoreDiamond);
             Assert.False(Shown("Panel_DiamondReward"));
             Assert.Equal(0, GlobalValue.m_IsClickCompeteCircle);
         }

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Coin reward: shows ValueManager.watchAdAddGoldNum; collecting flies coins to the counter,
-/// which counts up and saves.
+/// which saves them and counts up.
 /// </summary>
 public class Panel_DiamondReward : UIPanel
 {

@@ -64,8 +64,8 @@ public class Panel_Revive : UIPanel
     private void OnReviveBtnClick()
     {
         SoundManager.Click();
-        // Keeps counting while the ad request is pending; every ad callback stops the countdown.
-        startCount = true;
+        // The countdown stops while the ad plays, so it cannot open the fail panel under a revive.
+        startCount = false;
         BaiduAds.videoAd.Show(
             (bool watchDone) =>
             {

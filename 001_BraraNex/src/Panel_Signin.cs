@@ -141,6 +141,7 @@ public class Panel_Signin : UIPanel
                 GlobalValue.UnlockBall(skin);
             }
             day7Btn.gameObject.transform.DOKill();
+            day7Btn.gameObject.transform.localScale = Vector3.one;
         }
 
         day++;
@@ -168,8 +169,9 @@ public class Panel_Signin : UIPanel
         }
 
         TimeSpan next = m_NextDate - DateTime.Now;
-        // A gap of a day or more means the clock changed, so the state is rebuilt.
-        if (next.TotalDays >= 1)
+        // A gap of a day or more means the clock changed, and none left means midnight passed;
+        // either way the state is rebuilt.
+        if (next.TotalDays >= 1 || next.TotalSeconds <= 0)
         {
             OnOpenStart();
             return;

@@ -165,10 +165,11 @@ public class Panel_Turntable : UIPanel
             // Ten full turns plus eight 45 degree sectors; Random.Range with ints excludes 9, so
             // rotNum is 1 to 8 here.
             final = _cyclesNum * 360 + rotNum * 45;
-            // With no skins left to win, the dial always lands on sector 0, a coin prize.
+            // With no skins left to win, the dial always lands on sector 0, a coin prize, wherever
+            // it stopped last.
             if (Panel_NewBall.remainSkins.Length == 0)
             {
-                rotNum = 0;
+                rotNum = _last / 45;
                 final = _cyclesNum * 360 + rotNum * 45;
                 result = (final - _last - 3600) / 45;
 

@@ -10,10 +10,11 @@ public class Pool {
             return null;
         }
         GameObject go = PoolController.LoadFromPool(id);
-        // Reparenting and the LoadFromPool notice happen only when a parent is given. Spawn(id)
-        // skips both.
+        // Reparenting happens only when a parent is given; the LoadFromPool notice always follows.
         if(parent != null) {
             go.transform.SetParent(parent);
+        }
+        if(go != null) {
             go.GetComponent<PoolabledObjcet>().LoadFromPool();
         }
         

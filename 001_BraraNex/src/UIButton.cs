@@ -283,7 +283,7 @@ public class UIButton : UISelectable, IPointerClickHandler
     /// </summary>
     public virtual void OnPointerClick(PointerEventData eventData)
     {
-        if (m_Forbidden && !this.interactable)
+        if (!this.interactable)
         {
             return;
         }

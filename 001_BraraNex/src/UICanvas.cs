@@ -178,8 +178,8 @@ public class UICanvas : UIComponent
         canvas.pixelPerfect = true;
         canvas.worldCamera = camera;
         canvas.planeDistance = 100;
-        // A layer mask bit value is stored here as a sorting layer ID.
-        canvas.sortingLayerID = LayerMask.GetMask("Default");
+        // 0 is the Default sorting layer's ID.
+        canvas.sortingLayerID = 0;
         canvas.sortingOrder = 0;
         return canvas;
     }

@@ -34,6 +34,7 @@ public class UIDrag : UIComponent, IBeginDragHandler, IDragHandler, IEndDragHand
     [HideInPlayMode]
     private RectTransform m_ActiveDragPart;
 
+    [SerializeField]
     [LabelText("拖拽的主体")]
     [BoxGroup("属性")]
     [InfoBox("被拖拽的主体部分", "m_ShowTip")]
@@ -300,6 +301,7 @@ public class UIDrag : UIComponent, IBeginDragHandler, IDragHandler, IEndDragHand
         if (m_OnDragBegin != null) m_OnDragBegin.RemoveAllListeners();
         if (m_OnDragFinish != null) m_OnDragFinish.RemoveAllListeners();
         if (m_OnDragMove != null) m_OnDragMove.RemoveAllListeners();
+        if (m_Selectable != null) m_Selectable.onPointerDown.RemoveListener(OnPointerDown);
         if (m_DragPart != null) m_DragPart.DOKill();
         this.RemoveDragTweener();
     }

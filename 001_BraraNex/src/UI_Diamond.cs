@@ -31,9 +31,10 @@ public class UI_Diamond : MonoBehaviour
 
     public void ShowCoin(int coinValue, int changeCount = 10, float spaceTime = 0.1f, float delayTime = 0.8f)
     {
-        // A new count cancels any running one, so two animations never write the text at the same
-        // time.
+        // The coins are saved at once; a new count cancels any running one, so two animations never
+        // write the text at the same time.
         StopAllCoroutines();
+        GlobalValue.StoreDiamond += coinValue;
         StartCoroutine(ShowCoinAni(coinValue, changeCount, spaceTime, delayTime));
     }
 
@@ -57,9 +58,7 @@ public class UI_Diamond : MonoBehaviour
             diamond.text = "" + (int)lastGoldCount;
             yield return new WaitForSeconds(spaceTime);
         }
-        // The total is saved only after the last tick, and then rounded once so float steps don't
-        // leave it one short.
-        GlobalValue.StoreDiamond = System.Convert.ToInt32(lastGoldCount);
+        // The last tick shows the saved total, so float steps and a cancelled count leave no gap.
         diamond.text = "" + GlobalValue.StoreDiamond;
     }
 }

@@ -100,6 +100,7 @@ public class UI_ShopCell : MonoBehaviour
         UI_TIP.Show("GET A NEW BALL!");
         this.adButton.gameObject.SetActive(false);
         adIcon.SetActive(false);
+        coinIcon.SetActive(false);
         this.buyButton.gameObject.SetActive(false);
         this.button.enabled = true;
         this.mesh.gameObject.SetActive(true);

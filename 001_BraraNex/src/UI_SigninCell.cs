@@ -65,8 +65,9 @@ public class UI_SigninCell : MonoBehaviour
                 currentGetTip.SetActive(false);
                 cover.color = coverColor[0];
                 shine.color = coverColor[0];
-                // Stops the current-day pulse that runs on the shine's parent.
+                // Stops the current-day pulse that runs on the shine's parent, back at full size.
                 shine.gameObject.transform.parent.DOKill();
+                shine.gameObject.transform.parent.localScale = Vector3.one;
             }
         }
     }
@@ -93,6 +94,7 @@ public class UI_SigninCell : MonoBehaviour
                 cover.color = coverColor[0];
                 shine.color = coverColor[0];
                 shine.gameObject.transform.parent.DOKill();
+                shine.gameObject.transform.parent.localScale = Vector3.one;
             }
         }
     }
@@ -108,6 +110,7 @@ public class UI_SigninCell : MonoBehaviour
                 cover.color = coverColor[0];
                 shine.color = coverColor[0];
                 shine.gameObject.transform.parent.DOKill();
+                shine.gameObject.transform.parent.localScale = Vector3.one;
             }
 
         }

@@ -17,8 +17,13 @@ namespace Shell {
         }
 
         private static IGABridge createInstance() {
-            // Always the Android implementation; no platform check is made.
+            // Android builds forward to the Java wrapper; other platforms and the editor get the
+            // no-op base.
+#if UNITY_ANDROID && !UNITY_EDITOR
             return new GABridgeAndroid();
+#else
+            return new GABridge();
+#endif
         }
 
         virtual public void HighestLevel(int level) {

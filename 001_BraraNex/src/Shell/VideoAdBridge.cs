@@ -9,8 +9,12 @@ namespace Shell {
         }
 
         internal static VideoAdBridge createInstance() {
-            // Always the Android implementation; no platform check is made.
+            // Android builds use the Java bridge; other platforms and the editor get the no-op base.
+#if UNITY_ANDROID && !UNITY_EDITOR
             return new VideoAdBridgeAndroid();
+#else
+            return new VideoAdBridge();
+#endif
         }
 
         virtual public void Create(int pid, VideoAd videoAd) {
