@@ -15,7 +15,7 @@ public class Pool {
             go.transform.SetParent(parent);
         }
         if(go != null) {
-            go.GetComponent<PoolabledObjcet>().LoadFromPool();
+            go.GetComponent<PoolableObject>().LoadFromPool();
         }
         
         return go;

@@ -17,12 +17,12 @@ namespace BraraNex.PoolManager
         /// <summary>
         /// 准备加载的物体
         /// </summary>
-        private static Dictionary<string, List<PoolabledObjcet>> m_Prepares = new Dictionary<string, List<PoolabledObjcet>>();
+        private static Dictionary<string, List<PoolableObject>> m_Prepares = new Dictionary<string, List<PoolableObject>>();
 
         /// <summary>
         ///  正在显示的物体
         /// </summary>
-        private static Dictionary<string, List<PoolabledObjcet>> m_Shows = new Dictionary<string, List<PoolabledObjcet>>();
+        private static Dictionary<string, List<PoolableObject>> m_Shows = new Dictionary<string, List<PoolableObject>>();
 
         /// <summary>
         /// 所有预制体资源
@@ -86,10 +86,10 @@ namespace BraraNex.PoolManager
         internal static void Preload(PoolDetail data)
         {
             string id = data.id;
-            PoolabledObjcet obj = CreatePrefabInPool(id);
+            PoolableObject obj = CreatePrefabInPool(id);
             obj.PutIntoPool();
             if (!m_Prepares.ContainsKey(id))
-                m_Prepares.Add(id, new List<PoolabledObjcet>());
+                m_Prepares.Add(id, new List<PoolableObject>());
             m_Prepares[id].Add(obj);
 
             // The check is strictly greater: with maxPoolSize 10, trimming starts at 11 loaded. A
@@ -106,7 +106,7 @@ namespace BraraNex.PoolManager
         internal static void PutIntoPool(GameObject gameObject)
         {
             // Objects without the pool component are destroyed instead of pooled.
-            PoolabledObjcet poolItem = gameObject.GetComponent<PoolabledObjcet>();
+            PoolableObject poolItem = gameObject.GetComponent<PoolableObject>();
             if (poolItem == null)
             {
                 Debug.LogWarningFormat("GameObject {0} 不是缓冲池物体.", gameObject);
@@ -118,7 +118,7 @@ namespace BraraNex.PoolManager
             // ignored.
             if (!m_Shows.ContainsKey(id) || !m_Shows[id].Contains(poolItem))
             {
-                Debug.LogFormat("PoolabledObjcet {0} 不存在缓冲池显示列表中.", id);
+                Debug.LogFormat("PoolableObject {0} 不存在缓冲池显示列表中.", id);
                 return;
             }
 
@@ -133,7 +133,7 @@ namespace BraraNex.PoolManager
             poolItem.PutIntoPool();
 
             if (!m_Prepares.ContainsKey(id))
-                m_Prepares.Add(id, new List<PoolabledObjcet>());
+                m_Prepares.Add(id, new List<PoolableObject>());
             m_Prepares[id].Add(poolItem);
 
             // A return moves the instance from shown to pooled, so the loaded count is unchanged.
@@ -157,7 +157,7 @@ namespace BraraNex.PoolManager
                 return null;
             }
 
-            PoolabledObjcet reInstance = null;
+            PoolableObject reInstance = null;
             if (m_Prepares.ContainsKey(id))
             {
                 reInstance = m_Prepares[id][0];
@@ -174,7 +174,7 @@ namespace BraraNex.PoolManager
             {
                 reInstance.gameObject.SetActive(true);
                 if (!m_Shows.ContainsKey(id))
-                    m_Shows.Add(id, new List<PoolabledObjcet>());
+                    m_Shows.Add(id, new List<PoolableObject>());
                 m_Shows[id].Add(reInstance);
             }
             return reInstance.gameObject;
@@ -184,7 +184,7 @@ namespace BraraNex.PoolManager
         /// <summary>
         /// 创建缓冲池中的预制体物体
         /// </summary>
-        private static PoolabledObjcet CreatePrefabInPool(string id)
+        private static PoolableObject CreatePrefabInPool(string id)
         {
             // Prefabs with a RectTransform count as UI. The matching container is created on first
             // use.
@@ -207,7 +207,7 @@ namespace BraraNex.PoolManager
             {
                 if (manager.commonPool == null) manager.CreateCommonPool();
             }
-            PoolabledObjcet poolItem = Object.Instantiate(gameObject).AddComponent<PoolabledObjcet>();
+            PoolableObject poolItem = Object.Instantiate(gameObject).AddComponent<PoolableObject>();
             poolItem.InitData(detail, isUIPrefab);
             return poolItem;
         }

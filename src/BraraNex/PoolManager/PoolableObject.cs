@@ -6,7 +6,7 @@ namespace BraraNex.PoolManager
      * 池化对象, 处理对象的 Enable 事件
      * 首次创建会跳过Start, 之后会补发Start信号
      */
-    class PoolabledObjcet : MonoBehaviour
+    class PoolableObject : MonoBehaviour
     {
         RectTransform m_RectTrans = null;
         Vector2 m_OffsetMin = Vector2.zero;
