@@ -267,7 +267,7 @@ namespace Example
                 bool skin = i == 3;
                 sign.shopList[i] = new UIPanelSign.ShopDetail
                 {
-                    type = skin ? UIPanelSign.ShopDetail.ShopDetailTyp.skin : UIPanelSign.ShopDetail.ShopDetailTyp.gold,
+                    type = skin ? UIPanelSign.ShopDetail.ShopDetailType.skin : UIPanelSign.ShopDetail.ShopDetailType.gold,
                     num = skin ? 5 : (i + 1) * 50,
                     img = Image("Image", item),
                     icon = Image("Icon", item),

@@ -44,7 +44,7 @@ public class BaiduAdError
     /// <summary>
     /// 未知错误
     /// </summary>
-    private const int UNKNOW_ERROR_CODE = 3001;
+    private const int UNKNOWN_ERROR_CODE = 3001;
 
     /// <summary>
     /// Never returns null. An unknown code yields the fallback text followed by the code, so
@@ -68,7 +68,7 @@ public class BaiduAdError
                 return "服务器网络错误";
             case TIME_OUT_CODE:
                 return "获取广告数据等待时间超时";
-            case UNKNOW_ERROR_CODE:
+            case UNKNOWN_ERROR_CODE:
                 return "未知错误";
             default:
                 return "超出错误列表 " + code;

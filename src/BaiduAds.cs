@@ -97,12 +97,12 @@ public class BaiduAds : MonoBehaviour
             return instance.m_InterstitialAd;
         }
     }
-    private BaiduNotificationAd m_NotiﬁcationAd;
-    public static BaiduNotificationAd notiﬁcationAd
+    private BaiduNotificationAd m_NotificationAd;
+    public static BaiduNotificationAd notificationAd
     {
         get
         {
-            return instance.m_NotiﬁcationAd;
+            return instance.m_NotificationAd;
         }
     }
     private BaiduVideoAd m_VideoAd;
@@ -168,8 +168,8 @@ public class BaiduAds : MonoBehaviour
         // component wakes.
         m_InterstitialAd.InitData(interstitialADPID, interstitialADUsePreload, interstitialADPreloadTime, interstitialADPreloadLimitTimes, interstitialADShowTime);
 
-        m_NotiﬁcationAd = new BaiduNotificationAd();
-        m_NotiﬁcationAd.InitData(notificationADPID);
+        m_NotificationAd = new BaiduNotificationAd();
+        m_NotificationAd.InitData(notificationADPID);
 
         m_VideoAd = new BaiduVideoAd();
         m_VideoAd.InitData(baiduVideoAdPID, videoADUsePreload, videoADPreloadTime, videoADPreloadLimitTimes, videoADWaitTimes);

@@ -40,7 +40,7 @@ public class UICanvas : UIComponent
     /// <summary>
     /// 像素每单位
     /// </summary>
-    public float pixPerUnity { get; private set; }
+    public float pixPerUnit { get; private set; }
 
     protected override void Awake()
     {
@@ -61,38 +61,38 @@ public class UICanvas : UIComponent
         // it at its previous value before the padding is subtracted.
         if (this.canvasScaler.matchWidthOrHeight == 0)
         {
-            this.uiSize = MathScreen(true, referenceResolution);
+            this.uiSize = MatchScreen(true, referenceResolution);
         }
         else if (this.canvasScaler.matchWidthOrHeight == 1f)
         {
-            this.uiSize = MathScreen(false, referenceResolution);
+            this.uiSize = MatchScreen(false, referenceResolution);
         }
 
         // The uiLayer right inset is taken off both axes, e.g. a 20 wide inset on 720x1280 gives
         // 700x1260.
         float ppp = Mathf.Abs(this.uiLayer.offsetMax.x);
         this.uiSize -= Vector2.one * ppp;
-        this.pixPerUnity = this.canvasScaler.referencePixelsPerUnit;
+        this.pixPerUnit = this.canvasScaler.referencePixelsPerUnit;
     }
 
     /// <summary>
     /// Keeps the matched axis at the design size and scales the other by the screen ratio, e.g. a
     /// 1080x2340 screen matched by width on 720x1280 gives scale 1.5 and a height of 1560.
     /// </summary>
-    private Vector2 MathScreen(bool mathWidth, Vector2 designSize)
+    private Vector2 MatchScreen(bool matchWidth, Vector2 designSize)
     {
         Vector2 retSize = Vector2.zero;
-        if (mathWidth)
+        if (matchWidth)
         {
-            var mathScale = Screen.width / designSize.x;
+            var matchScale = Screen.width / designSize.x;
             retSize.x = designSize.x;
-            retSize.y = Screen.height / mathScale;
+            retSize.y = Screen.height / matchScale;
         }
         else
         {
-            var mathScale = Screen.height / designSize.y;
+            var matchScale = Screen.height / designSize.y;
             retSize.y = designSize.y;
-            retSize.x = Screen.width / mathScale;
+            retSize.x = Screen.width / matchScale;
         }
         return retSize;
     }
@@ -144,7 +144,7 @@ public class UICanvas : UIComponent
         canvasScaler.screenMatchMode = CanvasScaler.ScreenMatchMode.MatchWidthOrHeight;
         canvasScaler.matchWidthOrHeight = 0f;
         // Keeps an earlier canvas's value; the first canvas keeps the scaler's default.
-        canvasScaler.referencePixelsPerUnit = UICanvas.Instance != null ? UICanvas.Instance.pixPerUnity : canvasScaler.referencePixelsPerUnit;
+        canvasScaler.referencePixelsPerUnit = UICanvas.Instance != null ? UICanvas.Instance.pixPerUnit : canvasScaler.referencePixelsPerUnit;
         return canvasScaler;
     }
 

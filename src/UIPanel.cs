@@ -95,13 +95,13 @@ public class UIPanel : MonoBehaviour
     }
 
     // Called by UIPanelEffect when the open effect ends.
-    public void TriggerOpenFucntion()
+    public void TriggerOpenFunction()
     {
         onOpenFinish.Invoke();
     }
 
     // Called by UIPanelEffect when the close effect ends.
-    public void TriggerCloseFucntion()
+    public void TriggerCloseFunction()
     {
         gameObject.SetActive(false);
         rectTransform.anchoredPosition = m_OpenPosition;

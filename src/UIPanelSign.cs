@@ -8,7 +8,7 @@ public class UIPanelSign : UIPanel {
 	[Serializable]
 	public class ShopDetail
 	{
-		public enum ShopDetailTyp
+		public enum ShopDetailType
 		{
 			gold,
 			skin
@@ -21,7 +21,7 @@ public class UIPanelSign : UIPanel {
 			unget
 		}
 
-		public ShopDetailTyp type;
+		public ShopDetailType type;
 
 		public int num;
 
@@ -90,7 +90,7 @@ public class UIPanelSign : UIPanel {
 		{
 			shop.img.sprite = images[2];
         }
-        // The icon array is ordered like ShopDetailTyp: gold first, then skin.
+        // The icon array is ordered like ShopDetailType: gold first, then skin.
         shop.icon.sprite = icons[(int)shop.type];
 		shop.tip.text = shop.num + "";
 	}
@@ -107,7 +107,7 @@ public class UIPanelSign : UIPanel {
 		var shop = shopList[getIndex];
 		// Coins come through the reward panel, as the sign-in calendar grants them; a skin
 		// reward's num is the ball id.
-		if (shop.type == ShopDetail.ShopDetailTyp.gold)
+		if (shop.type == ShopDetail.ShopDetailType.gold)
 		{
 			ValueManager.Instance.watchAdAddGoldNum = shop.num;
 			GlobalValue.m_IsClickCompeteCircle = 1;

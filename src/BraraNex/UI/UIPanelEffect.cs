@@ -297,7 +297,7 @@ namespace BraraNex.UI
 
         void OpenComplete()
         {
-            m_Panel.TriggerOpenFucntion();
+            m_Panel.TriggerOpenFunction();
         }
 
         /// <summary>
@@ -306,7 +306,7 @@ namespace BraraNex.UI
         /// </summary>
         void CloseComplete()
         {
-            m_Panel.TriggerCloseFucntion();
+            m_Panel.TriggerCloseFunction();
             m_Panel.alpha = 1;
             m_Panel.rectTransform.localScale = Vector3.one;
         }

@@ -294,11 +294,11 @@ namespace BraraNex.UI
             {
                 if (uiScaler.matchWidthOrHeight == 0)
                 {
-                    result = MathScreen(true, designSize);
+                    result = MatchScreen(true, designSize);
                 }
                 else if (uiScaler.matchWidthOrHeight == 1)
                 {
-                    result = MathScreen(false, designSize);
+                    result = MatchScreen(false, designSize);
                 }
             }
                 break;
@@ -311,11 +311,11 @@ namespace BraraNex.UI
 
                 if (widthRatio < heightRatio)
                 {
-                    result = MathScreen(true, designSize);
+                    result = MatchScreen(true, designSize);
                 }
                 else
                 {
-                    result = MathScreen(false, designSize);
+                    result = MatchScreen(false, designSize);
                 }
             }
                 break;
@@ -327,11 +327,11 @@ namespace BraraNex.UI
 
                 if (widthRatio > heightRatio)
                 {
-                    result = MathScreen(true, designSize);
+                    result = MatchScreen(true, designSize);
                 }
                 else
                 {
-                    result = MathScreen(false, designSize);
+                    result = MatchScreen(false, designSize);
                 }
             }
                 break;
@@ -344,11 +344,11 @@ namespace BraraNex.UI
         /// Keeps one design dimension and stretches the other to the screen aspect. For example, a
         /// 750×1334 design on a 1080×2340 screen with the width kept gives 750×1625.
         /// </summary>
-        private static Vector2 MathScreen(bool mathWidth, Vector2 designSize)
+        private static Vector2 MatchScreen(bool matchWidth, Vector2 designSize)
         {
             Vector2 result = Vector2.zero;
 
-            if (mathWidth)
+            if (matchWidth)
             {
                 float widthRatio = Screen.width / designSize.x;
                 result.x = designSize.x;
@@ -374,11 +374,11 @@ namespace BraraNex.UI
                                         UIEase    uiEase    = UIEase.Linear, float delayTime = 0,
                                         TweenCallback action = null)
         {
-            Ease easeEum = (Ease) uiEase;
+            Ease ease = (Ease) uiEase;
             // SetUpdate(true) makes every helper here run on unscaled time, so UI tweens keep
             // moving while Time.timeScale is 0.
             return ShortcutExtensions.DOScale(target, endValue, duration)
-                                     .SetEase(easeEum)
+                                     .SetEase(ease)
                                      .SetUpdate(true)
                                      .SetDelay(delayTime)
                                      .OnComplete(action);
@@ -390,9 +390,9 @@ namespace BraraNex.UI
                                         UIEase    uiEase    = UIEase.Linear, float delayTime = 0,
                                         TweenCallback action = null)
         {
-            Ease easeEum = (Ease) uiEase;
+            Ease ease = (Ease) uiEase;
             return ShortcutExtensions.DOScale(target, endValue, duration)
-                                     .SetEase(easeEum)
+                                     .SetEase(ease)
                                      .SetUpdate(true)
                                      .SetDelay(delayTime)
                                      .OnComplete(action);
@@ -404,7 +404,7 @@ namespace BraraNex.UI
                                             UIEase        uiEase    = UIEase.Linear, float delayTime = 0,
                                             TweenCallback action = null)
         {
-            Ease easeEum = (Ease) uiEase;
+            Ease ease = (Ease) uiEase;
             return DOTween.To(() =>
                               {
                                   return target.anchoredPosition;
@@ -415,7 +415,7 @@ namespace BraraNex.UI
                               }, endValue, duration)
                           .SetOptions(false)
                           .SetTarget(target)
-                          .SetEase(easeEum)
+                          .SetEase(ease)
                           .SetUpdate(true)
                           .SetDelay(delayTime)
                           .OnComplete(action);
