@@ -20,9 +20,9 @@ public class AndroidManager : MonoBehaviour
     /// </summary>
     public static AndroidManager Create () {
         if(m_Instance == null) {
-            var go = GameObject.Instantiate(Resources.Load<AndroidManager>("MobileManager/AndroidManager"));
-            go.name = "AndroidManager";
-            m_Instance = go.GetComponent<AndroidManager>();
+            var manager = GameObject.Instantiate(Resources.Load<AndroidManager>("MobileManager/AndroidManager"));
+            manager.name = "AndroidManager";
+            m_Instance = manager.GetComponent<AndroidManager>();
         }
         return m_Instance;
     }

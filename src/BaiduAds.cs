@@ -228,16 +228,16 @@ public class BaiduAds : MonoBehaviour
         {
             return;
         }
-        string text = "";
+        string message = "";
         int i = 0;
-        int num = objs.Length;
-        while (i < num)
+        int count = objs.Length;
+        while (i < count)
         {
             // Example: Trace("a", 1, true) logs "a,1,True", with no comma after the last item.
-            text += objs[i].ToString() + ((i < num - 1) ? "," : "");
+            message += objs[i].ToString() + ((i < count - 1) ? "," : "");
             i++;
         }
-        Debug.Log(text);
+        Debug.Log(message);
     }
 
     /// <summary>

@@ -33,14 +33,14 @@ public class Panel_NewBall : UIPanel
     public static ShopItemDetail[] remainSkins
     {
         get {
-            ShopItemDetail[] temp = ValueManager.Instance.shopSkinDetail;
+            ShopItemDetail[] shopSkins = ValueManager.Instance.shopSkinDetail;
             List<ShopItemDetail> list = new List<ShopItemDetail>();
             // Walks backwards, so the cached array is in reverse catalogue order.
-            for (int i = temp.Length - 1; i >= 0; i--)
+            for (int i = shopSkins.Length - 1; i >= 0; i--)
             {
-                if (!GlobalValue.isBallUnlocked(temp[i].id))
+                if (!GlobalValue.isBallUnlocked(shopSkins[i].id))
                 {
-                    list.Add(temp[i]);
+                    list.Add(shopSkins[i]);
                 }
             }
             //skins为没有的所有金币小球

@@ -151,22 +151,22 @@ public class Panel_Shop : UIPanel
     {
         List<ShopItemDetail> list = new List<ShopItemDetail>();
 
-        ShopItemDetail[] temp = ValueManager.Instance.freeSkinDetail;
-        ShopItemDetail[] temp2 = ValueManager.Instance.sighinSkinDetail;
+        ShopItemDetail[] freeSkins = ValueManager.Instance.freeSkinDetail;
+        ShopItemDetail[] signinSkins = ValueManager.Instance.sighinSkinDetail;
         //免费球
-        for (int i = 0; i < temp.Length; i++)
+        for (int i = 0; i < freeSkins.Length; i++)
         {
-            if (GlobalValue.isBallUnlocked(temp[i].id))
+            if (GlobalValue.isBallUnlocked(freeSkins[i].id))
             {
-                list.Add(temp[i]);
+                list.Add(freeSkins[i]);
             }
         }
         //签到所有
-        for (int i = 0; i < temp2.Length; i++)
+        for (int i = 0; i < signinSkins.Length; i++)
         {
-            if (GlobalValue.isBallUnlocked(temp2[i].id))
+            if (GlobalValue.isBallUnlocked(signinSkins[i].id))
             {
-                list.Add(temp2[i]);
+                list.Add(signinSkins[i]);
             }
         }
         //有才展示
@@ -180,29 +180,29 @@ public class Panel_Shop : UIPanel
     private void CreateCells(ShopItemDetail[] list, ShopCellState state)
     {
 
-        List<ShopItemDetail> templist = new List<ShopItemDetail>();
+        List<ShopItemDetail> lockedList = new List<ShopItemDetail>();
 
         int count = list.Length;
         for (int i = 0; i < count; i++)
         {
             if (!GlobalValue.isBallUnlocked(list[i].id))//如果是没有解锁的，放进去templist里面
             {
-                templist.Add(list[i]);
+                lockedList.Add(list[i]);
             }
         }
 
-        ShopItemDetail[] thislist = list;
+        ShopItemDetail[] orderedList = list;
 
-        if (templist.Count > 0)//如果有没解锁的球
+        if (lockedList.Count > 0)//如果有没解锁的球
         {
             //随机找一个没有解锁了的球放到最前面
-            ShopItemDetail randomList = templist[Random.Range(0, templist.Count)];
+            ShopItemDetail randomBall = lockedList[Random.Range(0, lockedList.Count)];
             // Moves one random locked ball to the front of the section; the order of the others is
             // kept.
             List<ShopItemDetail> slist = new List<ShopItemDetail>(list);
-            slist.Remove(randomList);
-            slist.Insert(0, randomList);
-            thislist = slist.ToArray();
+            slist.Remove(randomBall);
+            slist.Insert(0, randomBall);
+            orderedList = slist.ToArray();
         }
         int k = 0;
         for (int i = 0; i < count; i++)
@@ -220,7 +220,7 @@ public class Panel_Shop : UIPanel
             cell.transform.localPosition = Vector3.zero;
             cell.transform.localScale = Vector3.one;
             (cell.transform as RectTransform).anchoredPosition = new Vector2(x, y);
-            cell.InitData(thislist[i], state);
+            cell.InitData(orderedList[i], state);
 
             cells.Add(cell);
         }

@@ -36,8 +36,8 @@ public class Panel_Signin : UIPanel
             for (int i = days.Length - 1; i >= 0; i--)
             {
                 // Assumes signinRewardList has at least as many entries as days.
-                SigninDetail temp = ValueManager.Instance.signinRewardList[i];
-                days[i].InitData(temp.num, i, OnDayClick);
+                SigninDetail reward = ValueManager.Instance.signinRewardList[i];
+                days[i].InitData(reward.num, i, OnDayClick);
             }
         }
 
@@ -51,8 +51,8 @@ public class Panel_Signin : UIPanel
     private void OnInitData()
     {
         // Next claim is midnight after the last claim date.
-        DateTime temp = m_LastDate.AddDays(1);
-        m_NextDate = new DateTime(temp.Year, temp.Month, temp.Day);
+        DateTime nextDay = m_LastDate.AddDays(1);
+        m_NextDate = new DateTime(nextDay.Year, nextDay.Month, nextDay.Day);
         m_CurrentDay = PlayerPrefs.GetInt("Signin CurrentDay", 0);
         // Cooldown is true only when the last claim was less than 24 hours ago.
         bool countDown = (DateTime.Now - m_LastDate).TotalDays < 1 && (DateTime.Now - m_LastDate).TotalDays > 0;
@@ -125,9 +125,9 @@ public class Panel_Signin : UIPanel
     //领取，传参是几天，是否双倍领取
     private void GetReward(int day, bool doubleTimes)
     {
-        SigninDetail temp = ValueManager.Instance.signinRewardList[day];
+        SigninDetail reward = ValueManager.Instance.signinRewardList[day];
         // Doubling multiplies the reward, for example 30 becomes 60.
-        ValueManager.Instance.watchAdAddGoldNum = temp.num * (doubleTimes ? 2 : 1);
+        ValueManager.Instance.watchAdAddGoldNum = reward.num * (doubleTimes ? 2 : 1);
 
         GlobalValue.m_IsClickCompeteCircle = 1;
         UIPanelManager.Show<Panel_DiamondReward>("Panel_DiamondReward");
@@ -179,9 +179,9 @@ public class Panel_Signin : UIPanel
         double second = next.TotalSeconds;
         // Breaks the remaining seconds into h:m:s, for example 3725 gives 01:02:05.
         int hour = Mathf.FloorToInt((float)(second / 3600.0f));
-        double temp = second - (hour * 3600);
-        int minute = Mathf.FloorToInt((float)(temp / 60.0f));
-        int s = Mathf.FloorToInt((float)(temp - (minute * 60)));
+        double restSeconds = second - (hour * 3600);
+        int minute = Mathf.FloorToInt((float)(restSeconds / 60.0f));
+        int s = Mathf.FloorToInt((float)(restSeconds - (minute * 60)));
 
         countDownTime.text = (hour < 10 ? "0" : "") + hour + ":" + (minute < 10 ? "0" : "") + minute + ":" +
                              (s < 10 ? "0" : "") + s;

@@ -111,12 +111,12 @@ public class Panel_Turntable : UIPanel
 
 
 
-    public void Rotate(int difference)
+    public void Rotate(int spinType)
     {
         SoundManager.Click();
         if (_isPause)
         {
-            if (difference == 1)
+            if (spinType == 1)
             {
                 RotateTurntable();
                 // Built from its parts so the saved time has whole seconds only, matching what
@@ -133,7 +133,7 @@ public class Panel_Turntable : UIPanel
             }
             // The ad spin leaves the saved date and countdown alone, so it never delays the next
             // free spin.
-            if (difference == 2)
+            if (spinType == 2)
             {
                 BaiduAds.videoAd.Show(watchDone =>
                 {

@@ -70,8 +70,8 @@ public class UICanvas : UIComponent
 
         // The uiLayer right inset is taken off both axes, e.g. a 20 wide inset on 720x1280 gives
         // 700x1260.
-        float ppp = Mathf.Abs(this.uiLayer.offsetMax.x);
-        this.uiSize -= Vector2.one * ppp;
+        float rightInset = Mathf.Abs(this.uiLayer.offsetMax.x);
+        this.uiSize -= Vector2.one * rightInset;
         this.pixPerUnit = this.canvasScaler.referencePixelsPerUnit;
     }
 

@@ -212,8 +212,8 @@ public class UIDrag : UIComponent, IBeginDragHandler, IDragHandler, IEndDragHand
             return;
         }
 
-        Vector2 vector2 = m_DragRect.WorldToScreenPoint();
-        m_DragUIRect = new Rect(vector2.x, vector2.y,
+        Vector2 screenPoint = m_DragRect.WorldToScreenPoint();
+        m_DragUIRect = new Rect(screenPoint.x, screenPoint.y,
             m_DragRect.rect.width, m_DragRect.rect.height);
         return;
     }
@@ -318,8 +318,8 @@ public class UIDrag : UIComponent, IBeginDragHandler, IDragHandler, IEndDragHand
         // Stops any running follow tween so the measured position is where the panel actually is.
         m_DragPart.DOKill();
 
-        Vector2 vector2 = m_DragPart.WorldToScreenPoint();
-        m_CurrentUIRect = new Rect(vector2.x, vector2.y,
+        Vector2 screenPoint = m_DragPart.WorldToScreenPoint();
+        m_CurrentUIRect = new Rect(screenPoint.x, screenPoint.y,
             m_DragPart.rect.width, m_DragPart.rect.height);
         Vector2 Offset = Vector2.zero;
         float currentLeft = m_CurrentUIRect.x - m_CurrentUIRect.width * 0.5f;

@@ -81,8 +81,8 @@ public class UIJumpGold : MonoBehaviour {
 	public static void Show(Vector2 from, Vector2 to,float delayTime,float time = 1.5f)
 	{
 		// Show expects OnEnable to have set rectTransform when the pooled object came out.
-		var tween = Pool.Spawn("UIJumpGold", UICanvas.Instance.uiLayer);
-		var ui = tween.GetComponent<UIJumpGold>();
+		var go = Pool.Spawn("UIJumpGold", UICanvas.Instance.uiLayer);
+		var ui = go.GetComponent<UIJumpGold>();
 		ui.rectTransform.localPosition = Vector3.zero;
 		ui.rectTransform.localEulerAngles = Vector3.zero;
 		ui.rectTransform.localScale = Vector3.one;

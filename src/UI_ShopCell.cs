@@ -177,16 +177,16 @@ public class UI_ShopCell : MonoBehaviour
     void Start()
     {
         // Guards against adding the listeners twice.
-        if (isLogin)
+        if (isFirstStart)
         {
-            isLogin = false;
+            isFirstStart = false;
             buyButton.onClick.AddListener(OnBuyClick);
             adButton.onClick.AddListener(OnAdClick);
             button.onClick.AddListener(OnClick);
         }
     }
 
-    bool isLogin = true;
+    bool isFirstStart = true;
     Vector3 rotation = Vector3.one;
     void Update()
     {

@@ -195,8 +195,8 @@ namespace BraraNex.PoolManager
             }
             PoolDetail detail = m_Details[id];
 
-            GameObject gameObject = detail.prefab;
-            bool isUIPrefab = gameObject.GetComponent<RectTransform>() != null;
+            GameObject prefab = detail.prefab;
+            bool isUIPrefab = prefab.GetComponent<RectTransform>() != null;
 
             var manager = MSingletonComponent<PoolManager>.Instance;
             if (isUIPrefab)
@@ -207,7 +207,7 @@ namespace BraraNex.PoolManager
             {
                 if (manager.commonPool == null) manager.CreateCommonPool();
             }
-            PoolableObject poolItem = Object.Instantiate(gameObject).AddComponent<PoolableObject>();
+            PoolableObject poolItem = Object.Instantiate(prefab).AddComponent<PoolableObject>();
             poolItem.InitData(detail, isUIPrefab);
             return poolItem;
         }

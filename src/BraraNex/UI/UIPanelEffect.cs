@@ -144,33 +144,33 @@ namespace BraraNex.UI
             var to = isIn ? 1 : 0;
             var time = isIn ? openTime : closeTime;
             var ease = isIn ? Utils.UIEase.OutBack : Utils.UIEase.InBack;
-            // v is the tween target; on open it is always position, on close it may be moved off
+            // The tween target: on open it is always position, on close it may be moved off
             // by the offset or screen size.
-            var v = Vector2.zero + position;
+            var target = Vector2.zero + position;
 
             // Without moving off screen the panel only travels 200 units, so the fade is always
             // used; off-screen slides follow useAlphaEffect.
             var isUseAlphaEffect = isMoveOutScreen ? useAlphaEffect : true;     //出屏是否允许淡入淡出效果
 
-            var z = 1;
+            var direction = 1;
 
             switch (slideType)
             {
                 case PanelEffectType.slide_left:
                 case PanelEffectType.slide_right:
                     {
-                        z = slideType == PanelEffectType.slide_left ? -1 : 1;
+                        direction = slideType == PanelEffectType.slide_left ? -1 : 1;
                         if (isIn)
                         {
                             if (isMoveOutScreen)
                             {
-                                m_Panel.rectTransform.anchoredPosition = new Vector2(z * Screen.width, v.y);
+                                m_Panel.rectTransform.anchoredPosition = new Vector2(direction * Screen.width, target.y);
                             }
                             else
                             {
                                 // Example: slide_left open to (0, 0) without leaving the screen
                                 // starts at (-200, 0) and slides to (0, 0).
-                                m_Panel.rectTransform.anchoredPosition = new Vector2(v.x + z * m_EffectOffsetValue.x, v.y);
+                                m_Panel.rectTransform.anchoredPosition = new Vector2(target.x + direction * m_EffectOffsetValue.x, target.y);
                             }
                         }
                         else
@@ -183,11 +183,11 @@ namespace BraraNex.UI
                                 {
                                     // Assigned, not added: the close target is the screen edge
                                     // regardless of position.x.
-                                    v.x = z * Screen.width;
+                                    target.x = direction * Screen.width;
                                 }
                                 else
                                 {
-                                    v.x += z * m_EffectOffsetValue.x;
+                                    target.x += direction * m_EffectOffsetValue.x;
                                 }
                             }
                         }
@@ -198,16 +198,16 @@ namespace BraraNex.UI
                 case PanelEffectType.slide_down:
                     {
                         // slide_down uses -1, so it opens from 200 units below the target.
-                        z = slideType == PanelEffectType.slide_down ? -1 : 1;
+                        direction = slideType == PanelEffectType.slide_down ? -1 : 1;
                         if (isIn)
                         {
                             if (isMoveOutScreen)
                             {
-                                m_Panel.rectTransform.anchoredPosition = new Vector2(v.x, v.y + z * Screen.height);
+                                m_Panel.rectTransform.anchoredPosition = new Vector2(target.x, target.y + direction * Screen.height);
                             }
                             else
                             {
-                                m_Panel.rectTransform.anchoredPosition = new Vector2(v.x, v.y + z * m_EffectOffsetValue.y);
+                                m_Panel.rectTransform.anchoredPosition = new Vector2(target.x, target.y + direction * m_EffectOffsetValue.y);
                             }
                         }
                         else
@@ -216,11 +216,11 @@ namespace BraraNex.UI
                             {
                                 if (isMoveOutScreen)
                                 {
-                                    v.y = z * Screen.height;
+                                    target.y = direction * Screen.height;
                                 }
                                 else
                                 {
-                                    v.y += z * m_EffectOffsetValue.y;
+                                    target.y += direction * m_EffectOffsetValue.y;
                                 }
                             }
                         }
@@ -232,7 +232,7 @@ namespace BraraNex.UI
 
             // Only this move tween carries the completion callback; the fade below is not waited
             // on.
-            Utils.DOAnchorPos(m_Panel.rectTransform, v, time, ease, 0, () =>
+            Utils.DOAnchorPos(m_Panel.rectTransform, target, time, ease, 0, () =>
                 {
                     if (isIn)
                     {

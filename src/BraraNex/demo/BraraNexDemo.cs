@@ -73,35 +73,35 @@ namespace BraraNex.demo
 
             // The helper's result is assigned back because an array cannot grow in place.
             array = array.Insert(9, 2);
-            string xx = "";
+            string line = "";
             for (int i = 0; i < array.Length; ++i)
             {
-                xx += array[i] + ", ";
+                line += array[i] + ", ";
             }
-            Trace.Log(xx);
+            Trace.Log(line);
 
-            int[,] yy = new int[2, 2] { { 1, 2 }, { 3, 4 } };
-            xx = yy[0, 0] + "," + yy[0, 1] + "\n";
-            xx += yy[1, 0] + "," + yy[1, 1];
-            Trace.Log(xx);
+            int[,] grid = new int[2, 2] { { 1, 2 }, { 3, 4 } };
+            line = grid[0, 0] + "," + grid[0, 1] + "\n";
+            line += grid[1, 0] + "," + grid[1, 1];
+            Trace.Log(line);
             // Each flip is logged so it can be compared with the previous layout.
-            yy = yy.FlipX();
-            xx = yy[0, 0] + "," + yy[0, 1] + "\n";
-            xx += yy[1, 0] + "," + yy[1, 1];
-            Trace.Log(xx);
-            yy = yy.FlipY();
-            xx = yy[0, 0] + "," + yy[0, 1] + "\n";
-            xx += yy[1, 0] + "," + yy[1, 1];
-            Trace.Log(xx);
+            grid = grid.FlipX();
+            line = grid[0, 0] + "," + grid[0, 1] + "\n";
+            line += grid[1, 0] + "," + grid[1, 1];
+            Trace.Log(line);
+            grid = grid.FlipY();
+            line = grid[0, 0] + "," + grid[0, 1] + "\n";
+            line += grid[1, 0] + "," + grid[1, 1];
+            Trace.Log(line);
 
             var test = Test.t1 | Test.t2;
             List<Test> list = test.GetActiveFlags<Test>();
-            xx = "";
+            line = "";
             for (int i = 0; i < list.Count; ++i)
             {
-                xx += list[i] + ", ";
+                line += list[i] + ", ";
             }
-            Trace.Log(xx);
+            Trace.Log(line);
         }
 
         public void JumpScore()
