@@ -83,7 +83,7 @@ public class Panel_Turntable : UIPanel
             Debug.Log("no第一次   " + DateTime.Now);
             var secondsSpan = (DateTime.Now - m_LastDate).TotalSeconds;
             Debug.Log(secondsSpan);
-            if (secondsSpan >= (double)m_OneHour)
+            if (secondsSpan >= m_OneHour)
             {
                 this.m_TimeText.gameObject.SetActive(false);
                 this.m_TurntableBtn.gameObject.SetActive(true);
@@ -288,7 +288,7 @@ public class Panel_Turntable : UIPanel
             time--;
             // m is total minutes, not minutes within the hour. For any wait under one hour h is 0,
             // so the text is still right.
-            int h = Mathf.FloorToInt(time / 3600);
+            int h = Mathf.FloorToInt(time / m_OneHour);
             int m = Mathf.FloorToInt(time / 60);
             int s = Mathf.FloorToInt(time - m * 60);
 

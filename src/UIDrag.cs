@@ -238,10 +238,9 @@ public class UIDrag : UIComponent, IBeginDragHandler, IDragHandler, IEndDragHand
     private void MoveToTarget()
     {
         if (m_DragPart == null) return;
-        UIDrag self = this;
         m_DragPart.DOKill();
-        self.AddDragTweener(m_DragPart.DOAnchorPos(m_TargetLastPos, 0.1f, Utils.UIEase.Linear, 0f,
-            () => self.RemoveDragTweener()));
+        this.AddDragTweener(m_DragPart.DOAnchorPos(m_TargetLastPos, 0.1f, Utils.UIEase.Linear, 0f,
+            () => this.RemoveDragTweener()));
     }
 
     /// <summary>
@@ -355,9 +354,8 @@ public class UIDrag : UIComponent, IBeginDragHandler, IDragHandler, IEndDragHand
         {
             Offset.x += m_DragPart.anchoredPosition.x;
             Offset.y += m_DragPart.anchoredPosition.y;
-            UIDrag self = this;
-            self.AddDragTweener(m_DragPart.DOAnchorPos(Offset, 0.5f, Utils.UIEase.OutCubic, 0f,
-                () => self.RemoveDragTweener()));
+            this.AddDragTweener(m_DragPart.DOAnchorPos(Offset, 0.5f, Utils.UIEase.OutCubic, 0f,
+                () => this.RemoveDragTweener()));
         }
     }
 }

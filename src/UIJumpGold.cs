@@ -65,13 +65,13 @@ public class UIJumpGold : MonoBehaviour {
 	{
 		canvasGroup.DOFade(1, 0.2f).SetUpdate(true).SetDelay(delayTime);
 		Vector3[] path = new Vector3[3];
-		path[0] = (Vector2)from;
+		path[0] = from;
 		float subX = (to.x - from.x) * 0.5f;
 		float subY = (to.y - from.y) * 0.5f;
 		// The middle point sits back from the start by up to half the x gap and half the y gap,
 		// giving a curved arc; from (0,0) to (200,100) puts it at (-0..-100, -50).
-		path[1] = (Vector2)from - new Vector2(Random.Range(0,subX),subY);
-		path[2] = (Vector2)to;
+		path[1] = from - new Vector2(Random.Range(0,subX),subY);
+		path[2] = to;
 		rectTransform.DOLocalPath(path,time,PathType.CatmullRom,PathMode.TopDown2D).SetEase(Ease.Linear).SetUpdate(true).OnComplete(delegate
 		{
 			Pool.Remove(gameObject);

@@ -161,8 +161,7 @@ public class UmengSDK : MonoBehaviour
             return;
 
         // Test device info is fetched and logged only in debug mode.
-        string test_info = Analytics.GetTestDeviceInfo();
-        Debug.Log("测试设备信息---->>>> " + test_info);
+        Debug.Log("测试设备信息---->>>> " + Analytics.GetTestDeviceInfo());
     }
 
     /// <summary>
